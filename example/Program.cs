@@ -1,4 +1,7 @@
 using System;
+using System.Linq;
+using com.game.data;
+using com.game.manager;
 using com.game.start;
 using com.game.vo;
 using UnityEngine;
@@ -11,6 +14,7 @@ public static class Program
         new GameObject("Game").AddComponent<GameStart>();
         Run(1);
         Console.WriteLine("已登录: " + MeVo.instance.name + " 等级 " + MeVo.instance.Level);
+        ShowDailyCopyItem();
     }
 
     private static void Run(float seconds)
@@ -32,5 +36,19 @@ public static class Program
                 Console.WriteLine("  " + label.name + ": " + label.text);
             }
         }
+    }
+
+    // The daily-dungeon list's part: the highest difficulty open at the player's level.
+    private static void ShowDailyCopyItem()
+    {
+        GameObject prefab = null;
+        AssetManager.Instance.LoadAsset<GameObject>("UI/DungeonEnter/DailyCopyItem.assetbundle", go => prefab = go, null, true, true, false, false, true);
+        Run(0.1f);
+        DailyCopyItem item = (GameObject.Instantiate(prefab) as GameObject).GetComponent<DailyCopyItem>();
+        item.Init();
+        SysDailyActivityDungeonVo vo = BaseDataMgr.instance.GetDataById<SysDailyActivityDungeonVo>(137);
+        item.SetInfo(vo.need_lvl.Count(lvl => lvl <= MeVo.instance.Level) - 1, vo, true);
+        Run(0.1f);
+        Print("DailyCopyItem", item.gameObject);
     }
 }

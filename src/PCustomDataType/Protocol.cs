@@ -45,10 +45,19 @@ namespace PCustomDataType
 
     public class PTeamInfo
     {
+        public uint leaderId;
         public uint mapId;
+        public ushort minLvl;
         public ushort maxLvl;
         public bool isMirror;
         public List<PTeamMember> list = new List<PTeamMember>();
+    }
+
+    public class PTeamChangeMapReq
+    {
+        public uint mapId;
+        public ushort minLvl;
+        public ushort maxLvl;
     }
 
     public class PKeyValue

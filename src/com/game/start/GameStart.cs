@@ -2,6 +2,7 @@ using com.game.manager;
 using com.game.module.battle;
 using com.game.module.map;
 using com.game.module.SystemData;
+using com.game.module.Team;
 using com.game.module.test;
 using com.game.net;
 using com.game.vo;
@@ -31,6 +32,7 @@ namespace com.game.start
             client.Connect(Singleton<GameServer>.Instance);
             client.On<PLoginResult>(OnLogin);
             Singleton<MapControl>.Instance.Listen(client);
+            Singleton<TeamControl>.Instance.Listen(client);
             Singleton<BattleView>.Instance.Listen();
             client.Send(new PLoginReq());
         }

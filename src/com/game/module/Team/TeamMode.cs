@@ -1,8 +1,13 @@
 using com.game.module.test;
+using com.game.net;
+using com.game.vo;
 using PCustomDataType;
 
 namespace com.game.module.Team
 {
+    /// <summary>
+    /// The player's team: raises 4 when the team info arrives.
+    /// </summary>
     public class TeamMode : BaseMode<TeamMode>
     {
         public PTeamInfo MyTeamInfo;
@@ -10,15 +15,24 @@ namespace com.game.module.Team
 
         public bool IsLeader()
         {
-            throw new System.NotImplementedException();
+            return MyTeamInfo != null && MyTeamInfo.leaderId == MeVo.instance.Id;
         }
     }
 
     public class TeamControl
     {
+        public void Listen(GameClient client)
+        {
+            client.On<PTeamInfo>(msg =>
+            {
+                Singleton<TeamMode>.Instance.MyTeamInfo = msg;
+                Singleton<TeamMode>.Instance.DataUpdate(4);
+            });
+        }
+
         public void ChangeMap(uint mapId, ushort minLvl, ushort maxLvl)
         {
-            throw new System.NotImplementedException();
+            Singleton<GameClient>.Instance.Send(new PTeamChangeMapReq { mapId = mapId, minLvl = minLvl, maxLvl = maxLvl });
         }
     }
 }
