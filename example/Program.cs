@@ -11,6 +11,7 @@ public static class Program
         new GameObject("Game").AddComponent<GameStart>();
         Run(1);
         Console.WriteLine("已登录: " + MeVo.instance.name + " 等级 " + MeVo.instance.Level);
+        ShowNewFirstPay();
     }
 
     private static void Run(float seconds)
@@ -32,5 +33,16 @@ public static class Program
                 Console.WriteLine("  " + label.name + ": " + label.text);
             }
         }
+    }
+
+    // The first top-up offer with the player's model.
+    private static void ShowNewFirstPay()
+    {
+        com.game.module.Mall.NewFirstPayView view = Singleton<com.game.module.Mall.NewFirstPayView>.Instance;
+        view.OpenView();
+        Run(1);
+        Print("首充", view.gameObject);
+        GameObject role = view.FindChild("anchor/Panel/modelContainer/Role");
+        Console.WriteLine("  模型: " + role.transform.localPosition + " 子物体 " + role.transform.childCount);
     }
 }
