@@ -15,6 +15,7 @@ public static class Program
         Run(1);
         Console.WriteLine("已登录: " + MeVo.instance.name + " 等级 " + MeVo.instance.Level);
         ShowDailyCopyItem();
+        ShowNewFirstPay();
     }
 
     private static void Run(float seconds)
@@ -50,5 +51,16 @@ public static class Program
         item.SetInfo(vo.need_lvl.Count(lvl => lvl <= MeVo.instance.Level) - 1, vo, true);
         Run(0.1f);
         Print("DailyCopyItem", item.gameObject);
+    }
+
+    // The first top-up offer with the player's model.
+    private static void ShowNewFirstPay()
+    {
+        com.game.module.Mall.NewFirstPayView view = Singleton<com.game.module.Mall.NewFirstPayView>.Instance;
+        view.OpenView();
+        Run(1);
+        Print("首充", view.gameObject);
+        GameObject role = view.FindChild("anchor/Panel/modelContainer/Role");
+        Console.WriteLine("  模型: " + role.transform.localPosition + " 子物体 " + role.transform.childCount);
     }
 }
