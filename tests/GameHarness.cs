@@ -24,6 +24,10 @@ public static class GameHarness
         foreach (Type type in typeof(GameStart).Assembly.GetTypes())
         {
             ResetStatics(type);
+            if (type.IsClass && !type.IsAbstract && !type.ContainsGenericParameters && type.GetConstructor(Type.EmptyTypes) != null)
+            {
+                ResetStatics(typeof(Singleton<>).MakeGenericType(type));
+            }
             for (Type b = type.BaseType; b != null; b = b.BaseType)
             {
                 if (b.IsGenericType && !b.ContainsGenericParameters)

@@ -64,6 +64,35 @@ namespace PCustomDataType
         public uint intimateAdd;
     }
 
+    public class PTeamHookTeam
+    {
+        public PTeamInfo team;
+        public int expAddRate;
+    }
+
+    public class PInspireTimes
+    {
+        public int times;
+    }
+
+    public class PMeBuff
+    {
+        public int nowAddition;
+    }
+
+    public class PRoleDie
+    {
+    }
+
+    public class PReLifeReq
+    {
+        public int type;
+    }
+
+    public class PReLife
+    {
+    }
+
     public class PGoodsItem
     {
         public uint id;

@@ -2,10 +2,12 @@ using com.game.manager;
 using com.game.module.battle;
 using com.game.module.map;
 using com.game.module.SystemData;
+using com.game.module.TeamDungeon;
 using com.game.module.test;
 using com.game.net;
 using com.game.vo;
 using Com.Game.Module.Manager;
+using Com.Game.Module.Role;
 using PCustomDataType;
 using Server;
 using System;
@@ -31,6 +33,8 @@ namespace com.game.start
             client.Connect(Singleton<GameServer>.Instance);
             client.On<PLoginResult>(OnLogin);
             Singleton<MapControl>.Instance.Listen(client);
+            Singleton<RoleControl>.Instance.Listen(client);
+            Singleton<TeamDungeonHookControl>.Instance.Listen(client);
             Singleton<BattleView>.Instance.Listen();
             client.Send(new PLoginReq());
         }

@@ -10,7 +10,7 @@ namespace Com.Game.Module.Role
 
         public void ReLife(int type)
         {
-            throw new NotImplementedException();
+            Singleton<com.game.net.GameClient>.Instance.Send(new PCustomDataType.PReLifeReq { type = type });
         }
     }
 

@@ -37,5 +37,14 @@ namespace com.game.module.battle
                 Singleton<CopyTipsView>.Instance.Show(1, MapMode.EndTimestamp - ServerTime.Instance.Timestamp);
             }
         }
+
+        // The player died: in a team hook dungeon the panel counts down to the automatic revive.
+        public void MeDie()
+        {
+            if (MapParser.Instance.IsTeamHookCopy)
+            {
+                Singleton<TeamDungeonHookTipsView>.Instance.Revive();
+            }
+        }
     }
 }

@@ -1,0 +1,33 @@
+using Assets.Scripts.com.game.module.DungeonEnter;
+using com.game.module.Team;
+using com.game.net;
+using PCustomDataType;
+
+namespace com.game.module.TeamDungeon
+{
+    /// <summary>
+    /// The team hook dungeon's pushes: panel info (32), the team and its exp bonus (4), inspires (5).
+    /// </summary>
+    public class TeamDungeonHookControl
+    {
+        public void Listen(GameClient client)
+        {
+            client.On<PTeamHookPanelInfo>(msg =>
+            {
+                Singleton<TeamDungeonModel>.Instance.m_HookPanelInfo = msg;
+                Singleton<TeamDungeonModel>.Instance.DataUpdate(32);
+            });
+            client.On<PTeamHookTeam>(msg =>
+            {
+                Singleton<TeamMode>.Instance.MyTeamInfo = msg.team;
+                Singleton<TeamMode>.Instance.ExpAddRate = msg.expAddRate;
+                Singleton<TeamMode>.Instance.DataUpdate(4);
+            });
+            client.On<PInspireTimes>(msg =>
+            {
+                Singleton<DailyDungeonMode>.Instance.AllAddTimes = msg.times;
+                Singleton<DailyDungeonMode>.Instance.DataUpdate(5);
+            });
+        }
+    }
+}
