@@ -2,8 +2,10 @@ using System;
 using System.Linq;
 using com.game.data;
 using com.game.manager;
+using Com.Game.Module.TeamCopy;
 using com.game.start;
 using com.game.vo;
+using Server;
 using UnityEngine;
 
 // The host's part: a GameObject with GameStart, then frames.
@@ -16,6 +18,7 @@ public static class Program
         Console.WriteLine("已登录: " + MeVo.instance.name + " 等级 " + MeVo.instance.Level);
         ShowDailyCopyItem();
         ShowNewFirstPay();
+        ShowTeamHookPanel();
     }
 
     private static void Run(float seconds)
@@ -62,5 +65,15 @@ public static class Program
         Print("首充", view.gameObject);
         GameObject role = view.FindChild("anchor/Panel/modelContainer/Role");
         Console.WriteLine("  模型: " + role.transform.localPosition + " 子物体 " + role.transform.childCount);
+    }
+
+    // The team hook dungeon: enter its map, a wave is cleared, the panel shows the run.
+    private static void ShowTeamHookPanel()
+    {
+        Singleton<GameServer>.Instance.EnterMap(4001, 600);
+        Run(0.5f);
+        Singleton<GameServer>.Instance.HookWave(12345678, 1550);
+        Run(0.5f);
+        Print("组队挂机", Singleton<TeamDungeonHookTipsView>.Instance.gameObject);
     }
 }
