@@ -1,4 +1,6 @@
 using System;
+using Com.Game.Module.Copy;
+using Server;
 using com.game.start;
 using com.game.vo;
 using UnityEngine;
@@ -11,6 +13,7 @@ public static class Program
         new GameObject("Game").AddComponent<GameStart>();
         Run(1);
         Console.WriteLine("已登录: " + MeVo.instance.name + " 等级 " + MeVo.instance.Level);
+        ShowCopyTips();
     }
 
     private static void Run(float seconds)
@@ -32,5 +35,13 @@ public static class Program
                 Console.WriteLine("  " + label.name + ": " + label.text);
             }
         }
+    }
+
+    // A normal dungeon run, past its first threshold (60 s).
+    private static void ShowCopyTips()
+    {
+        Singleton<GameServer>.Instance.EnterMap(3001, 300);
+        Run(70);
+        Print("副本倒计时", Singleton<CopyTipsView>.Instance.gameObject);
     }
 }

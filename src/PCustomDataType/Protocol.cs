@@ -34,6 +34,11 @@ namespace PCustomDataType
         public int endTime;
     }
 
+    public class PDungeonEscape
+    {
+        public uint count;
+    }
+
     public class PDungeonDailyInfo
     {
         public byte grade;

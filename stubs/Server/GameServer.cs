@@ -70,5 +70,11 @@ namespace Server
         {
             Push(new PMapEndTime { endTime = Now + seconds });
         }
+
+        // In a gold run, the count of monsters that escaped so far.
+        public void EscapeMonsters(uint count)
+        {
+            Push(new PDungeonEscape { count = count });
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Assets.Scripts.com.game.module.DungeonEnter;
 using com.game.manager;
 using com.game.module.battle;
 using com.game.module.map;
@@ -31,6 +32,7 @@ namespace com.game.start
             client.Connect(Singleton<GameServer>.Instance);
             client.On<PLoginResult>(OnLogin);
             Singleton<MapControl>.Instance.Listen(client);
+            Singleton<DailyDungeonControl>.Instance.Listen(client);
             Singleton<BattleView>.Instance.Listen();
             client.Send(new PLoginReq());
         }
