@@ -3,6 +3,8 @@ using System.Linq;
 using com.game.data;
 using com.game.manager;
 using Com.Game.Module.TeamCopy;
+using Com.Game.Module.Copy;
+using Server;
 using com.game.start;
 using com.game.vo;
 using Server;
@@ -19,6 +21,7 @@ public static class Program
         ShowDailyCopyItem();
         ShowNewFirstPay();
         ShowTeamHookPanel();
+        ShowCopyTips();
     }
 
     private static void Run(float seconds)
@@ -75,5 +78,13 @@ public static class Program
         Singleton<GameServer>.Instance.HookWave(12345678, 1550);
         Run(0.5f);
         Print("组队挂机", Singleton<TeamDungeonHookTipsView>.Instance.gameObject);
+    }
+
+    // A normal dungeon run, past its first threshold (60 s).
+    private static void ShowCopyTips()
+    {
+        Singleton<GameServer>.Instance.EnterMap(3001, 300);
+        Run(70);
+        Print("副本倒计时", Singleton<CopyTipsView>.Instance.gameObject);
     }
 }

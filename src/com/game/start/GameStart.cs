@@ -1,3 +1,4 @@
+using Assets.Scripts.com.game.module.DungeonEnter;
 using com.game.manager;
 using com.game.module.battle;
 using com.game.module.map;
@@ -37,6 +38,7 @@ namespace com.game.start
             Singleton<TeamControl>.Instance.Listen(client);
             Singleton<RoleControl>.Instance.Listen(client);
             Singleton<TeamDungeonHookControl>.Instance.Listen(client);
+            Singleton<DailyDungeonControl>.Instance.Listen(client);
             Singleton<BattleView>.Instance.Listen();
             client.Send(new PLoginReq());
         }
