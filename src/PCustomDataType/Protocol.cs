@@ -55,6 +55,7 @@ namespace PCustomDataType
         public ushort minLvl;
         public ushort maxLvl;
         public bool isMirror;
+        public int expAddRate;
         public List<PTeamMember> list = new List<PTeamMember>();
     }
 
@@ -76,12 +77,6 @@ namespace PCustomDataType
         public uint wave;
         public List<PKeyValue> reward = new List<PKeyValue>();
         public uint intimateAdd;
-    }
-
-    public class PTeamHookTeam
-    {
-        public PTeamInfo team;
-        public int expAddRate;
     }
 
     public class PInspireTimes

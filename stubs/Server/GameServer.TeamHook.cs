@@ -6,8 +6,6 @@ namespace Server
     public partial class GameServer
     {
         public PTeamHookPanelInfo Hook = new PTeamHookPanelInfo { reward = { new PKeyValue { key = 900000 } } }; // 900000: experience
-        public PTeamInfo HookTeam;
-        public int HookExpAddRate;
         public int InspireTimes;
 
         // A wave is cleared: it adds its experience to the run's and sets the team's intimacy bonus (%×100).
@@ -22,13 +20,12 @@ namespace Server
         // The team in the hook dungeon (a mirror team is made of bots) and its exp bonus (%).
         public void SetHookTeam(bool isMirror, int members, int expAddRate)
         {
-            HookTeam = new PTeamInfo { mapId = MapId, isMirror = isMirror };
+            Team = new PTeamInfo { mapId = MapId, isMirror = isMirror, expAddRate = expAddRate };
             for (int i = 0; i < members; i++)
             {
-                HookTeam.list.Add(new PTeamMember());
+                Team.list.Add(new PTeamMember());
             }
-            HookExpAddRate = expAddRate;
-            Push(new PTeamHookTeam { team = HookTeam, expAddRate = HookExpAddRate });
+            Push(Team);
         }
 
         // The player inspires once more; each inspire adds 10% damage.

@@ -26,6 +26,7 @@ namespace com.game.module.Team
             client.On<PTeamInfo>(msg =>
             {
                 Singleton<TeamMode>.Instance.MyTeamInfo = msg;
+                Singleton<TeamMode>.Instance.ExpAddRate = msg.expAddRate;
                 Singleton<TeamMode>.Instance.DataUpdate(4);
             });
         }

@@ -1,12 +1,11 @@
 using Assets.Scripts.com.game.module.DungeonEnter;
-using com.game.module.Team;
 using com.game.net;
 using PCustomDataType;
 
 namespace com.game.module.TeamDungeon
 {
     /// <summary>
-    /// The team hook dungeon's pushes: panel info (32), the team and its exp bonus (4), inspires (5).
+    /// The team hook dungeon's pushes: panel info (32) and inspires (5).
     /// </summary>
     public class TeamDungeonHookControl
     {
@@ -16,12 +15,6 @@ namespace com.game.module.TeamDungeon
             {
                 Singleton<TeamDungeonModel>.Instance.m_HookPanelInfo = msg;
                 Singleton<TeamDungeonModel>.Instance.DataUpdate(32);
-            });
-            client.On<PTeamHookTeam>(msg =>
-            {
-                Singleton<TeamMode>.Instance.MyTeamInfo = msg.team;
-                Singleton<TeamMode>.Instance.ExpAddRate = msg.expAddRate;
-                Singleton<TeamMode>.Instance.DataUpdate(4);
             });
             client.On<PInspireTimes>(msg =>
             {
