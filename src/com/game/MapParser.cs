@@ -15,18 +15,9 @@ namespace com.game
         public const int TEAM = 5;
         public const int TEAM_HOOK = 6;
 
-        private static MapParser instance;
-
         public static MapParser Instance
         {
-            get
-            {
-                if (instance == null)
-                {
-                    instance = new MapParser();
-                }
-                return instance;
-            }
+            get { return Singleton<MapParser>.Instance; }
         }
 
         public SysMapVo MapVo { get; set; }

@@ -10,20 +10,12 @@ namespace com.game.manager
     /// </summary>
     public class AssetManager
     {
-        private static AssetManager instance;
         private Dictionary<string, GameObject> bundles = new Dictionary<string, GameObject>();
         private List<Action> loaded = new List<Action>();
 
         public static AssetManager Instance
         {
-            get
-            {
-                if (instance == null)
-                {
-                    instance = new AssetManager();
-                }
-                return instance;
-            }
+            get { return Singleton<AssetManager>.Instance; }
         }
 
         public void LoadAsset<T>(string url, Action<T> callBack, string assetName, bool b1, bool b2, bool b3, bool b4, bool b5) where T : UnityEngine.Object

@@ -7,20 +7,12 @@ namespace com.game.module.SystemData
     /// </summary>
     public class ServerTime
     {
-        private static ServerTime instance;
         private int syncTimestamp;
         private float syncTime;
 
         public static ServerTime Instance
         {
-            get
-            {
-                if (instance == null)
-                {
-                    instance = new ServerTime();
-                }
-                return instance;
-            }
+            get { return Singleton<ServerTime>.Instance; }
         }
 
         public int Timestamp
