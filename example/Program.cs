@@ -11,6 +11,7 @@ public static class Program
         new GameObject("Game").AddComponent<GameStart>();
         Run(1);
         Console.WriteLine("已登录: " + MeVo.instance.name + " 等级 " + MeVo.instance.Level);
+        ShowFortunecat();
     }
 
     private static void Run(float seconds)
@@ -32,5 +33,16 @@ public static class Program
                 Console.WriteLine("  " + label.name + ": " + label.text);
             }
         }
+    }
+
+    // The gold fortune-cat roulette: open it, make one free draw.
+    private static void ShowFortunecat()
+    {
+        com.game.module.Fortunecat.FortunecatGoldView view = Singleton<com.game.module.Fortunecat.FortunecatGoldView>.Instance;
+        view.OpenView();
+        Run(4);
+        view.FindInChild<Button>("choujiang/btn_one").gameObject.SendMessage("OnClick");
+        Run(8);
+        Print("金币招财", view.gameObject);
     }
 }

@@ -112,4 +112,26 @@ namespace PCustomDataType
     {
         public uint endTime;
     }
+
+    public class PGoldRouletteInfoReq
+    {
+    }
+
+    public class PGoldRouletteInfo
+    {
+        public List<PGoldRoulette> list = new List<PGoldRoulette>();
+        public PLuckyInfo lucky;
+    }
+
+    public class PGoldRouletteDrawReq
+    {
+        public uint id;
+        public byte times;
+    }
+
+    public class PGoldRouletteDrawResult
+    {
+        public PGoldRoulette roulette;
+        public PGoldRouletteResult result;
+    }
 }

@@ -12,16 +12,22 @@ namespace com.game.consts
     {
         public enum MoneyType
         {
+            Diamond = 1,
+            BindDiamond = 2,
+            Gold = 3,
         }
+
+        private static readonly string[] names = { "", "钻石", "绑钻", "金币" };
+        private static readonly string[] icons = { "", "zuanshi", "bangzuan", "jinbi" };
 
         public static string getMoneyNameByMoneyType(MoneyType type)
         {
-            throw new System.NotImplementedException();
+            return names[(int)type];
         }
 
         public static string getMoneyIconByMoneyType(MoneyType type)
         {
-            throw new System.NotImplementedException();
+            return icons[(int)type];
         }
     }
 }

@@ -36,4 +36,14 @@ namespace com.game.data
         public int price;
         public string name;
     }
+
+    /// <summary>
+    /// Rules text of a panel.
+    /// </summary>
+    public class SysRulesVo
+    {
+        public uint id;
+        public string title;
+        public string desc;
+    }
 }

@@ -31,6 +31,7 @@ namespace com.game.start
             client.Connect(Singleton<GameServer>.Instance);
             client.On<PLoginResult>(OnLogin);
             Singleton<MapControl>.Instance.Listen(client);
+            Singleton<com.game.module.Fortunecat.FortunecatControl>.Instance.Listen(client);
             Singleton<BattleView>.Instance.Listen();
             client.Send(new PLoginReq());
         }

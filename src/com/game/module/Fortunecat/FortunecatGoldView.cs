@@ -611,7 +611,7 @@ namespace com.game.module.Fortunecat
             str1 = null;
             str2 = null;
             str3 = null;
-            if (inv.Hours <= 9)
+            if ((int)inv.TotalHours <= 9)
             {
                 str1 = "0";
             }
@@ -623,9 +623,7 @@ namespace com.game.module.Fortunecat
             {
                 str3 = "0";
             }
-            // TimeSpan.Hours leaves out whole days, so spans longer than 24 hours show only the
-            // hour remainder.
-            return inv.Hours + "时" + inv.Minutes + "分" + inv.Seconds + "秒";
+            return str1 + (int)inv.TotalHours + "时" + str2 + inv.Minutes + "分" + str3 + inv.Seconds + "秒";
         }
 
         void TurnToIndex(int index)

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
+using System.Reflection;
 using com.game.module.test;
+using com.game.net;
+using Com.Game.Module.CommonNewItemsAlert;
 using PCustomDataType;
 
 namespace com.game.module.Fortunecat
@@ -16,22 +19,70 @@ namespace com.game.module.Fortunecat
 
     public class FortunecatControl
     {
+        public void Listen(GameClient client)
+        {
+            client.On<PGoldRouletteInfo>(msg =>
+            {
+                FortunecatMode mode = Singleton<FortunecatMode>.Instance;
+                mode.m_LuckyGoldLoglist = msg.list;
+                mode.pLuckyVo = msg.lucky;
+                mode.DataUpdate(mode.UPDATE_CODE_5);
+            });
+            client.On<PGoldRouletteDrawResult>(msg =>
+            {
+                FortunecatMode mode = Singleton<FortunecatMode>.Instance;
+                mode.m_LuckyGoldRoulette = msg.result;
+                // Updated in place: the view keeps the entry it was given.
+                PGoldRoulette roulette = mode.m_LuckyGoldLoglist.Find(r => r.id == msg.roulette.id);
+                foreach (FieldInfo f in typeof(PGoldRoulette).GetFields())
+                {
+                    f.SetValue(roulette, f.GetValue(msg.roulette));
+                }
+                mode.DataUpdate(mode.UPDATE_CODE_6);
+            });
+        }
+
         public void Send_79_6(uint id, byte times)
         {
-            throw new System.NotImplementedException();
+            Singleton<GameClient>.Instance.Send(new PGoldRouletteDrawReq { id = id, times = times });
         }
 
         public void GiftLuckyGoldInfoMsg()
         {
-            throw new System.NotImplementedException();
+            Singleton<GameClient>.Instance.Send(new PGoldRouletteInfoReq());
         }
     }
 
+    /// <summary>
+    /// The rewards of a multi-draw, listed.
+    /// </summary>
     public class FortunecatRewardView : BaseView<FortunecatRewardView>
     {
+        private List<PGoodsItem> rewards;
+
+        public override ViewLayer layerType
+        {
+            get { return ViewLayer.TopLayer; }
+        }
+
         public void OpenView(List<PGoodsItem> rewards)
         {
-            throw new System.NotImplementedException();
+            this.rewards = rewards;
+            if (IsOpened && gameObject != null)
+            {
+                HandleAfterOpenView();
+            }
+            OpenView();
+        }
+
+        protected override void Init()
+        {
+            FindInChild<Button>("btn_close").onClick = go => CloseView();
+        }
+
+        protected override void HandleAfterOpenView()
+        {
+            FindInChild<UILabel>("lab_items").text = CommonNewItemsAlertView.ItemsText(rewards);
         }
     }
 }
