@@ -2,11 +2,12 @@ using System;
 using System.Linq;
 using com.game.data;
 using com.game.manager;
-using Com.Game.Module.TeamCopy;
-using Com.Game.Module.Copy;
-using Server;
+using com.game.module.Fortunecat;
+using com.game.module.Mall;
 using com.game.start;
 using com.game.vo;
+using Com.Game.Module.Copy;
+using Com.Game.Module.TeamCopy;
 using Server;
 using UnityEngine;
 
@@ -22,6 +23,7 @@ public static class Program
         ShowNewFirstPay();
         ShowTeamHookPanel();
         ShowCopyTips();
+        ShowFortunecat();
     }
 
     private static void Run(float seconds)
@@ -62,7 +64,7 @@ public static class Program
     // The first top-up offer with the player's model.
     private static void ShowNewFirstPay()
     {
-        com.game.module.Mall.NewFirstPayView view = Singleton<com.game.module.Mall.NewFirstPayView>.Instance;
+        NewFirstPayView view = Singleton<NewFirstPayView>.Instance;
         view.OpenView();
         Run(1);
         Print("首充", view.gameObject);
@@ -86,5 +88,16 @@ public static class Program
         Singleton<GameServer>.Instance.EnterMap(3001, 300);
         Run(70);
         Print("副本倒计时", Singleton<CopyTipsView>.Instance.gameObject);
+    }
+
+    // The gold fortune-cat roulette: open it, make one free draw.
+    private static void ShowFortunecat()
+    {
+        FortunecatGoldView view = Singleton<FortunecatGoldView>.Instance;
+        view.OpenView();
+        Run(4);
+        view.FindInChild<Button>("choujiang/btn_one").gameObject.SendMessage("OnClick");
+        Run(8);
+        Print("金币招财", view.gameObject);
     }
 }

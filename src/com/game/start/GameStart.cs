@@ -1,6 +1,7 @@
 using Assets.Scripts.com.game.module.DungeonEnter;
 using com.game.manager;
 using com.game.module.battle;
+using com.game.module.Fortunecat;
 using com.game.module.map;
 using com.game.module.SystemData;
 using com.game.module.Team;
@@ -39,6 +40,7 @@ namespace com.game.start
             Singleton<RoleControl>.Instance.Listen(client);
             Singleton<TeamDungeonHookControl>.Instance.Listen(client);
             Singleton<DailyDungeonControl>.Instance.Listen(client);
+            Singleton<FortunecatControl>.Instance.Listen(client);
             Singleton<BattleView>.Instance.Listen();
             client.Send(new PLoginReq());
         }
