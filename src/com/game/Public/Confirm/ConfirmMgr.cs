@@ -53,10 +53,6 @@ namespace com.game.Public.Confirm
             this.txtOk = string.IsNullOrEmpty(txtOk) ? "确定" : txtOk;
             this.cancelFun = cancelFun;
             this.txtCancel = string.IsNullOrEmpty(txtCancel) ? "取消" : txtCancel;
-            if (IsOpened && gameObject != null)
-            {
-                HandleAfterOpenView();
-            }
             OpenView();
         }
 

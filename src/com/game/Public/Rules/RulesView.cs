@@ -19,10 +19,6 @@ namespace com.game.Public.Rules
         public void ShowWindow(int panelId, string extra)
         {
             this.panelId = panelId;
-            if (IsOpened && gameObject != null)
-            {
-                HandleAfterOpenView();
-            }
             OpenView();
         }
 

@@ -27,10 +27,6 @@ namespace Com.Game.Module.CommonNewItemsAlert
         {
             shown = queued;
             queued = new List<PGoodsItem>();
-            if (IsOpened && gameObject != null)
-            {
-                HandleAfterOpenView();
-            }
             OpenView();
         }
 

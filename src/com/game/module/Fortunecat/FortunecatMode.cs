@@ -68,10 +68,6 @@ namespace com.game.module.Fortunecat
         public void OpenView(List<PGoodsItem> rewards)
         {
             this.rewards = rewards;
-            if (IsOpened && gameObject != null)
-            {
-                HandleAfterOpenView();
-            }
             OpenView();
         }
 

@@ -61,8 +61,13 @@ namespace com.game.module.test
 
         public virtual void OpenView()
         {
+            // An open view shows its new content again.
             if (IsOpened)
             {
+                if (gameObject != null)
+                {
+                    HandleAfterOpenView();
+                }
                 return;
             }
             IsOpened = true;
