@@ -1,6 +1,8 @@
 using System;
 using com.game.manager;
 using com.game.module.test;
+using com.game.net;
+using PCustomDataType;
 using UnityEngine;
 
 namespace Com.Game.Module.Role
@@ -11,7 +13,7 @@ namespace Com.Game.Module.Role
 
         public void ReLife(int type)
         {
-            Singleton<com.game.net.GameClient>.Instance.Send(new PCustomDataType.PReLifeReq { type = type });
+            Singleton<GameClient>.Instance.Send(new PReLifeReq { type = type });
         }
     }
 
