@@ -41,8 +41,10 @@ public class DailyCopyItemTests
     {
         GameHarness.Start();
         DailyCopyItem open = Item(1, true, new PDungeonDailyInfo { grade = 2 });
+        DailyCopyItem other = Item(1, true, new PDungeonDailyInfo { grade = 3 });
         Assert.Equal("[5e4641]已开启[-]", Text(open));
         Assert.Equal("star02,star02,star01", Stars(open));
+        Assert.Equal("star02,star02,star02", Stars(other));
         AssertMask(open, false);
         DailyCopyItem byLast = Item(1, false);
         Assert.Equal("[5e4641]通关[-][ee0001]简单[-][5e4641]模式开启[-]", Text(byLast));

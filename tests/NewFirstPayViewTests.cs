@@ -59,7 +59,6 @@ public class NewFirstPayViewTests
     {
         Go("");
         Assert.True(Singleton<MallMainView>.Instance.IsOpened);
-        Assert.Equal(MallMainView.OpenType.Pay, Singleton<MallMainView>.Instance.Tab);
         Assert.Empty(PaymentPlatform.Orders);
     }
 

@@ -64,12 +64,12 @@ public class UITable : UIWidgetContainer
 {
     public Action onReposition;
 
-    // sorted by name, stacked downward in 100-unit rows
+    // children in their order, stacked downward in 100-unit rows
     public void Reposition()
     {
         float y = 0;
         foreach (var t in Enumerable.Range(0, transform.childCount).Select(transform.GetChild)
-            .Where(t => t.gameObject.activeSelf).OrderBy(t => t.name, StringComparer.Ordinal).ToList())
+            .Where(t => t.gameObject.activeSelf).ToList())
         {
             t.localPosition = new Vector3(0, y, 0);
             y -= 100;

@@ -43,6 +43,14 @@ namespace UnityEngine
                                     a[i] = (Object)M(a[i]);
                                 v = a;
                             }
+                            else if (v is System.Collections.IList l && v.GetType().IsGenericType)
+                            {
+                                // each clone holds its own list
+                                var n = (System.Collections.IList)Activator.CreateInstance(v.GetType());
+                                foreach (var e in l)
+                                    n.Add(M(e));
+                                v = n;
+                            }
                             f.SetValue(k, M(v));
                         }
             root.Wake();
@@ -172,6 +180,8 @@ namespace UnityEngine
 
         public void SendMessage(string methodName)
         {
+            if (!activeInHierarchy)
+                return;
             foreach (var c in comps.ToArray())
                 if (c)
                     Engine.Call(c, methodName);

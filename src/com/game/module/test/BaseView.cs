@@ -66,6 +66,7 @@ namespace com.game.module.test
             {
                 if (gameObject != null)
                 {
+                    gameObject.SetActive(true);
                     HandleAfterOpenView();
                 }
                 return;
