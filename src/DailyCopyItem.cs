@@ -64,6 +64,7 @@ public class DailyCopyItem : MonoBehaviour {
             else {
                 grade = 0;
             }
+            Singleton<DailyDungeonMode>.Instance.DataUpdateWithParam((uint)DailyDungeonMode.DailyDungeonUpdateKeyType.DailyDungeonUpdateKeyType_grade, grade);
             // The entry's map is recorded whether or not the team map change below is sent.
             Singleton<CopyMode>.Instance.NowTeamToMap = InfoVo.map_id[Index];
             // Only these activity keys let a team leader switch the team's map from this list.
@@ -83,8 +84,6 @@ public class DailyCopyItem : MonoBehaviour {
                     Singleton<TeamControl>.Instance.ChangeMap((uint)svo.id, (ushort)svo.lvl, Singleton<TeamMode>.Instance.MyTeamInfo.maxLvl);
                 }
             }
-            // The grade update is skipped when a leader's early return above is taken.
-            Singleton<DailyDungeonMode>.Instance.DataUpdateWithParam((uint)DailyDungeonMode.DailyDungeonUpdateKeyType.DailyDungeonUpdateKeyType_grade, grade);
 
         }
 

@@ -85,9 +85,12 @@ public class DailyCopyItemTests
         TeamMode team = Singleton<TeamMode>.Instance;
         List<int> codes = new List<int>();
         team.dataUpdated += (s, code) => codes.Add(code);
-        GameHarness.Tap(Item(0, true).GetComponent<UIToggle>());
+        List<string> got = new List<string>();
+        Singleton<DailyDungeonMode>.Instance.dataUpdatedWithParam += (s, code, p) => got.Add(code + ":" + p);
+        GameHarness.Tap(Item(0, true, new PDungeonDailyInfo { grade = 2 }).GetComponent<UIToggle>());
         Assert.True(Singleton<CopyMode>.Instance.isChangeMap);
         Assert.Equal(2003u, GameHarness.Server.Team.mapId);
+        Assert.Equal("102:2", got.Last());
         GameHarness.Tap(Item(1, true).GetComponent<UIToggle>());
         Assert.Equal(2002u, GameHarness.Server.Team.mapId);
         GameHarness.Frames(1);

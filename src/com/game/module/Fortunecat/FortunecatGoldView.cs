@@ -251,14 +251,14 @@ namespace com.game.module.Fortunecat
                         flag = true;
                         confirmMsg += string.Format("免费招财{0}次", m_CurGoldRoulette.freeTimes);
                     }
-                    if (flag) confirmMsg += "，";
+                    if (flag && firstTimesCost > 0) confirmMsg += "，";
 
                     if (firstTimesCost > 0)
                     {
                         flag = true;
                         confirmMsg += string.Format("绑钻招财{0}次", firstTimesCost);
                     }
-                    if (flag) confirmMsg += "，";
+                    if (flag && normalTimsCost > 0) confirmMsg += "，";
 
                     if (normalTimsCost > 0)
                     {
@@ -275,7 +275,7 @@ namespace com.game.module.Fortunecat
                         flag = true;
                         confirmMsg += string.Format("{0}{1}", firstTimesCost * m_CurGoldRoulette.firstPrice, StoreShopConst.getMoneyNameByMoneyType((StoreShopConst.MoneyType)m_CurGoldRoulette.firstMoneyType));
                     }
-                    if (flag) confirmMsg += "，";
+                    if (flag && normalTimsCost > 0) confirmMsg += "，";
 
                     if (normalTimsCost > 0)
                     {
@@ -549,7 +549,7 @@ namespace com.game.module.Fortunecat
             // The pool roll-up runs only when the pool value has changed since the last display.
             if (m_CurPool != m_CurGoldRoulette.pool)
             {
-                effectTask = CoroutineManager.StartCoroutine(bonous_poolEffect(m_CurPool, m_CurGoldRoulette.pool - m_CurPool),true);
+                effectTask = CoroutineManager.StartCoroutine(bonous_poolEffect(m_CurPool, (long)m_CurGoldRoulette.pool - m_CurPool),true);
                 m_CurPool = m_CurGoldRoulette.pool;
             }
             //获奖纪录
@@ -714,12 +714,12 @@ namespace com.game.module.Fortunecat
         /// <param name="lastValue">上一次的数值</param>
         /// <param name="addSumValue">增加的数值</param>
         /// <returns></returns>
-        IEnumerator bonous_poolEffect(uint lastValue, uint addSumValue)
+        IEnumerator bonous_poolEffect(long lastValue, long addSumValue)
         {
             uint nextUint = 30;
             // Integer division drops the remainder. For an increase of 100, each step adds 3,
             // which only reaches 90, so the last step writes the real pool value instead.
-            uint cur30Value = addSumValue / nextUint;            
+            long cur30Value = addSumValue / nextUint;            
 
             for (int i = 1; i <= nextUint; i += 1)
             {
