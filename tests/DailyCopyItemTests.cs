@@ -37,7 +37,7 @@ public class DailyCopyItemTests
     }
 
     [Fact]
-    public void J1_ShowsOpenOrLockedEntries()
+    public void ShowsOpenOrLockedEntries()
     {
         GameHarness.Start();
         DailyCopyItem open = Item(1, true, new PDungeonDailyInfo { grade = 2 });
@@ -56,7 +56,7 @@ public class DailyCopyItemTests
     }
 
     [Fact]
-    public void J2_TapOnALockedEntryShowsTheMessage()
+    public void TapOnALockedEntryShowsTheMessage()
     {
         GameHarness.Start();
         DailyCopyItem item = Item(2, true);
@@ -68,7 +68,7 @@ public class DailyCopyItemTests
     }
 
     [Fact]
-    public void J3_SelectingRaisesMapNameAndGrade()
+    public void SelectingRaisesMapNameAndGrade()
     {
         GameHarness.Start();
         List<string> got = new List<string>();
@@ -79,7 +79,7 @@ public class DailyCopyItemTests
     }
 
     [Fact]
-    public void J3_LeaderChangesTheTeamsMapOnTheSecondSelection()
+    public void LeaderChangesTheTeamsMapOnTheSecondSelection()
     {
         GameHarness.Start(server => server.FormTeam(2003, 1, 400));
         TeamMode team = Singleton<TeamMode>.Instance;

@@ -61,7 +61,7 @@ public class FortunecatGoldViewTests
     }
 
     [Fact]
-    public void J9_OpenShowsTheRouletteAndCountsThePoolUp()
+    public void OpenShowsTheRouletteAndCountsThePoolUp()
     {
         Open(0, 3, 10, s => s.Roulette.logList.Add(new PGoldRouletteLog { roleName = "甲", goodsId = 1, multi = 15000, num = 1500 }));
         Assert.Equal("0.5倍", Text("choujiang/items/0/desc"));
@@ -78,7 +78,7 @@ public class FortunecatGoldViewTests
     }
 
     [Fact]
-    public void J10_AFreeDrawIsSentAtOnceAPaidOneAfterOkRememberedWhenTicked()
+    public void AFreeDrawIsSentAtOnceAPaidOneAfterOkRememberedWhenTicked()
     {
         Open(1, 2, 0);
         Tap("choujiang/btn_one");
@@ -100,7 +100,7 @@ public class FortunecatGoldViewTests
     [Theory]
     [InlineData("", false)]
     [InlineData("XinMa_GB", true)]
-    public void J10_WithNoneLeftTheTopUpConfirmOpensTheMallOrPays(string region, bool pays)
+    public void WithNoneLeftTheTopUpConfirmOpensTheMallOrPays(string region, bool pays)
     {
         Open(0, 0, 0);
         GameConst.Region = region;
@@ -118,7 +118,7 @@ public class FortunecatGoldViewTests
     [InlineData(2, 3, 10, "免费招财2次，绑钻招财3次，钻石招财5次[-]，总共需要消耗[2251FF]60绑钻，250钻石[-]", 0, 0, 5)]
     [InlineData(0, 0, 4, "亲，您当前[2251FF]钻石招财4次[-]，总共需要消耗[2251FF]200钻石[-]", 0, 0, 0)]
     [InlineData(12, 0, 0, null, 2, 0, 0)]
-    public void J11_TenDrawsSplitFreeBoundAndDiamond(byte free, int first, byte times, string confirm, int freeLeft, int firstLeft, int timesLeft)
+    public void TenDrawsSplitFreeBoundAndDiamond(byte free, int first, byte times, string confirm, int freeLeft, int firstLeft, int timesLeft)
     {
         Open(free, first, times);
         Tap("choujiang/btn_ten");
@@ -133,7 +133,7 @@ public class FortunecatGoldViewTests
     }
 
     [Fact]
-    public void J12_OneRewardSpinsToTheHitSlotThenLogsAndAlerts()
+    public void OneRewardSpinsToTheHitSlotThenLogsAndAlerts()
     {
         Open(1, 1, 0);
         Tap("choujiang/btn_one");
@@ -150,7 +150,7 @@ public class FortunecatGoldViewTests
     }
 
     [Fact]
-    public void J12_SeveralRewardsCelebrateThenOpenTheRewardWindow()
+    public void SeveralRewardsCelebrateThenOpenTheRewardWindow()
     {
         Open(10, 0, 0);
         Tap("choujiang/btn_ten");
@@ -163,7 +163,7 @@ public class FortunecatGoldViewTests
     }
 
     [Fact]
-    public void J13_TheRulesButtonShowsPanel327()
+    public void TheRulesButtonShowsPanel327()
     {
         Open(1, 0, 0);
         Tap("showDescViewBtn");
@@ -174,14 +174,14 @@ public class FortunecatGoldViewTests
     [InlineData(90061, "25时01分01秒")]
     [InlineData(3599, "00时59分59秒")]
     [InlineData(0, "活动已结束")]
-    public void J14_CountdownIsPaddedAndCountsDays(int seconds, string text)
+    public void CountdownIsPaddedAndCountsDays(int seconds, string text)
     {
         Open(1, 0, 0, s => s.RouletteEnd = (uint)(s.Now + seconds));
         Assert.Equal(text, View.GetDownCountStr());
     }
 
     [Fact]
-    public void J15_ClosingStopsThePoolCounterAndRemovesTheEffect()
+    public void ClosingStopsThePoolCounterAndRemovesTheEffect()
     {
         Open(1, 0, 0);
         Tap("choujiang/btn_one");

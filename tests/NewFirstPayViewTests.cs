@@ -23,7 +23,7 @@ public class NewFirstPayViewTests
     [Theory]
     [InlineData(1, -107f, 323.7f, 2)]
     [InlineData(2, -86.7f, 10f, 3)]
-    public void J16_OpenShowsTheJobsModelPlacedAndUnarmed(int job, float y, float angle, int parts)
+    public void OpenShowsTheJobsModelPlacedAndUnarmed(int job, float y, float angle, int parts)
     {
         Transform role = Model(Open(job)).transform;
         Assert.True(role.gameObject.activeSelf);
@@ -55,7 +55,7 @@ public class NewFirstPayViewTests
     }
 
     [Fact]
-    public void J17_GoOpensTheMallOnItsPayTabAndCloses()
+    public void GoOpensTheMallOnItsPayTabAndCloses()
     {
         Go("");
         Assert.True(Singleton<MallMainView>.Instance.IsOpened);
@@ -63,7 +63,7 @@ public class NewFirstPayViewTests
     }
 
     [Fact]
-    public void J17_GoInXinMaPaysTheStagedProductAndCloses()
+    public void GoInXinMaPaysTheStagedProductAndCloses()
     {
         Go("XinMa_GB");
         Assert.False(Singleton<MallMainView>.Instance.IsOpened);
@@ -76,7 +76,7 @@ public class NewFirstPayViewTests
     }
 
     [Fact]
-    public void J18_CloseClosesAndTheNextOpenBuildsANewModel()
+    public void CloseClosesAndTheNextOpenBuildsANewModel()
     {
         NewFirstPayView view = Open(1);
         GameObject role = Model(view);

@@ -18,7 +18,6 @@ public class TeamDungeonHookTipsViewTests
         GameHarness.Frames(3);
     }
 
-    // J19
     [Fact]
     public void OpensInTheTeamHookMapOnly()
     {
@@ -36,7 +35,7 @@ public class TeamDungeonHookTipsViewTests
         Assert.Contains(line, Panel.labinfo.text);
     }
 
-    // J20: each push redraws the info text.
+    // Each push redraws the info text.
     [Fact]
     public void InfoTextFollowsThePushes()
     {
@@ -68,7 +67,6 @@ public class TeamDungeonHookTipsViewTests
         PushShows(() => GameHarness.Server.HookWave(exp, 0), line);
     }
 
-    // J21
     [Fact]
     public void DeathCountsDownRevivesOnceAndTurnsHalfAiOn()
     {
