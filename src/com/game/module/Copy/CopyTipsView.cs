@@ -68,19 +68,15 @@ namespace Com.Game.Module.Copy
         private int sec;
         private DailyDungeonProcessVo dailyVo;
 
-        public CopyTipsView()
-        {
-        }
-
         public override void CancelUpdateHandler()
         {
-            Singleton<DailyDungeonMode>.Instance.dataUpdatedWithParam -= new DataUpateHandlerWithParam(DataUpdatedWithParam);
-            Singleton<MapMode>.Instance.dataUpdated -= new DataUpateHandler(DataUpdates);
+            Singleton<DailyDungeonMode>.Instance.dataUpdatedWithParam -= DataUpdatedWithParam;
+            Singleton<MapMode>.Instance.dataUpdated -= DataUpdates;
         }
 
         private void DataUpdatedWithParam(object sender, int code, object param)
         {
-            if (sender == (object)Singleton<DailyDungeonMode>.Instance && code == 1)
+            if (sender == Singleton<DailyDungeonMode>.Instance && code == 1)
             {
                 dailyVo = param as DailyDungeonProcessVo;
             }
@@ -90,7 +86,7 @@ namespace Com.Game.Module.Copy
         {
             // Code 2 re-reads the end timestamp, so the countdown base restarts from the new end
             // time and the banner is shown again.
-            if (code == 2)
+            if (code == MapMode.UPDATE_END_TIME)
             {
                 time = MapMode.EndTimestamp - ServerTime.Instance.Timestamp;
                 mapTime = (int)time;
@@ -136,12 +132,12 @@ namespace Com.Game.Module.Copy
             if (MapParser.Instance.IsExpCopy)
             {
                 currentMapType = mapTYpe.exp;
-                showTween2();
+                ShowExpTween();
             }
             else if (MapParser.Instance.IsGoldCopy)
             {
                 currentMapType = mapTYpe.gold;
-                ShowTween1();
+                ShowGoldTween();
             }
             else if (MapParser.Instance.IsMaterialCopy)
             {
@@ -197,8 +193,8 @@ namespace Com.Game.Module.Copy
 
         public override void RegisterUpdateHandler()
         {
-            Singleton<DailyDungeonMode>.Instance.dataUpdatedWithParam += new DataUpateHandlerWithParam(DataUpdatedWithParam);
-            Singleton<MapMode>.Instance.dataUpdated += new DataUpateHandler(DataUpdates);
+            Singleton<DailyDungeonMode>.Instance.dataUpdatedWithParam += DataUpdatedWithParam;
+            Singleton<MapMode>.Instance.dataUpdated += DataUpdates;
         }
 
         /// <summary>
@@ -245,7 +241,7 @@ namespace Com.Game.Module.Copy
                     // Cancelling first keeps only one pending reveal when tiers change in quick
                     // succession.
                     vp_Timer.CancelAll("ShowEventCopyTipsView");
-                    vp_Timer.In(5f, new vp_Timer.Callback(ShowEventCopyTipsView), null);
+                    vp_Timer.In(5f, ShowEventCopyTipsView, null);
                     break;
                 case 2:
                     two.transform.localPosition = new Vector3(560f, 178f, 0f);
@@ -254,7 +250,7 @@ namespace Com.Game.Module.Copy
                     isShowTweenNew2 = false;
                     oneAlpha.PlayForward();
                     CurrentAlpha = oneAlpha;
-                    vp_Timer.In(0.5f, new vp_Timer.Callback(HideEventCopyTipsView), null);
+                    vp_Timer.In(0.5f, HideEventCopyTipsView, null);
                     two.SetActive(true);
                     twoPos.PlayForward();
                     currentLabel = twoLabel;
@@ -262,14 +258,14 @@ namespace Com.Game.Module.Copy
                     currentGo = two;
                     NGUITools.FindChild(currentGo, "30059").SetActive(false);
                     vp_Timer.CancelAll("ShowEventCopyTipsView");
-                    vp_Timer.In(5f, new vp_Timer.Callback(ShowEventCopyTipsView), null);
+                    vp_Timer.In(5f, ShowEventCopyTipsView, null);
                     break;
                 case 3:
                     three.transform.localPosition = new Vector3(560f, 178f, 0f);
                     isShowTweenNew3 = false;
                     twoAlpha.PlayForward();
                     CurrentAlpha = twoAlpha;
-                    vp_Timer.In(0.5f, new vp_Timer.Callback(HideEventCopyTipsView), null);
+                    vp_Timer.In(0.5f, HideEventCopyTipsView, null);
                     three.SetActive(true);
                     threePos.PlayForward();
                     currentLabel = threeLabel;
@@ -277,7 +273,7 @@ namespace Com.Game.Module.Copy
                     currentGo = three;
                     NGUITools.FindChild(currentGo, "30059").SetActive(false);
                     vp_Timer.CancelAll("ShowEventCopyTipsView");
-                    vp_Timer.In(5f, new vp_Timer.Callback(ShowEventCopyTipsView), null);
+                    vp_Timer.In(5f, ShowEventCopyTipsView, null);
                     break;
             }
         }
@@ -285,7 +281,7 @@ namespace Com.Game.Module.Copy
         /// <summary>
         /// Same layout as ShowTween, with the gold-run tier texts.
         /// </summary>
-        private void ShowTween1()
+        private void ShowGoldTween()
         {
             switch (currentIndex)
             {
@@ -298,14 +294,14 @@ namespace Com.Game.Module.Copy
                     currentGo = one;
                     NGUITools.FindChild(currentGo, "30059").SetActive(false);
                     vp_Timer.CancelAll("ShowEventCopyTipsView");
-                    vp_Timer.In(5f, new vp_Timer.Callback(ShowEventCopyTipsView), null);
+                    vp_Timer.In(5f, ShowEventCopyTipsView, null);
                     break;
                 case 2:
                     two.transform.localPosition = new Vector3(560f, 178f, 0f);
                     isShowTweenNew2 = false;
                     oneAlpha.PlayForward();
                     CurrentAlpha = oneAlpha;
-                    vp_Timer.In(0.5f, new vp_Timer.Callback(HideEventCopyTipsView), null);
+                    vp_Timer.In(0.5f, HideEventCopyTipsView, null);
                     two.SetActive(true);
                     twoPos.PlayForward();
                     currentLabel = twoLabel;
@@ -313,14 +309,14 @@ namespace Com.Game.Module.Copy
                     currentGo = two;
                     NGUITools.FindChild(currentGo, "30059").SetActive(false);
                     vp_Timer.CancelAll("ShowEventCopyTipsView");
-                    vp_Timer.In(5f, new vp_Timer.Callback(ShowEventCopyTipsView), null);
+                    vp_Timer.In(5f, ShowEventCopyTipsView, null);
                     break;
                 case 3:
                     three.transform.localPosition = new Vector3(560f, 178f, 0f);
                     isShowTweenNew3 = false;
                     twoAlpha.PlayForward();
                     CurrentAlpha = twoAlpha;
-                    vp_Timer.In(0.5f, new vp_Timer.Callback(HideEventCopyTipsView), null);
+                    vp_Timer.In(0.5f, HideEventCopyTipsView, null);
                     three.SetActive(true);
                     threePos.PlayForward();
                     currentLabel = threeLabel;
@@ -328,7 +324,7 @@ namespace Com.Game.Module.Copy
                     currentGo = three;
                     NGUITools.FindChild(currentGo, "30059").SetActive(false);
                     vp_Timer.CancelAll("ShowEventCopyTipsView");
-                    vp_Timer.In(5f, new vp_Timer.Callback(ShowEventCopyTipsView), null);
+                    vp_Timer.In(5f, ShowEventCopyTipsView, null);
                     break;
             }
         }
@@ -352,7 +348,7 @@ namespace Com.Game.Module.Copy
                     isShowTweenNew2 = false;
                     oneAlpha.PlayForward();
                     CurrentAlpha = oneAlpha;
-                    vp_Timer.In(0.5f, new vp_Timer.Callback(HideEventCopyTipsView), null);
+                    vp_Timer.In(0.5f, HideEventCopyTipsView, null);
                     two.SetActive(true);
                     twoPos.PlayForward();
                     currentLabel = twoLabel;
@@ -365,7 +361,7 @@ namespace Com.Game.Module.Copy
                     isShowTweenNew3 = false;
                     twoAlpha.PlayForward();
                     CurrentAlpha = twoAlpha;
-                    vp_Timer.In(0.5f, new vp_Timer.Callback(HideEventCopyTipsView), null);
+                    vp_Timer.In(0.5f, HideEventCopyTipsView, null);
                     three.SetActive(true);
                     threePos.PlayForward();
                     currentLabel = threeLabel;
@@ -380,7 +376,7 @@ namespace Com.Game.Module.Copy
         /// Exp runs have a single tier. There is no tier switching, and the text changes once after
         /// a 10 s delay.
         /// </summary>
-        private void showTween2()
+        private void ShowExpTween()
         {
             one.transform.localPosition = new Vector3(560f, 178f, 0f);
             one.SetActive(true);
@@ -390,7 +386,7 @@ namespace Com.Game.Module.Copy
             currentGo = one;
             NGUITools.FindChild(currentGo, "30059").SetActive(false);
             isShowtime = false;
-            vp_Timer.In(10f, new vp_Timer.Callback(ShowEventCopyTipsView), null);
+            vp_Timer.In(10f, ShowEventCopyTipsView, null);
         }
 
         public override void Update()
@@ -457,13 +453,13 @@ namespace Com.Game.Module.Copy
                 {
                     isShowtime = false;
                     currentIndex = 2;
-                    ShowTween1();
+                    ShowGoldTween();
                 }
                 else if (vo.extraParam > 10 && isShowTweenNew3)
                 {
                     isShowtime = false;
                     currentIndex = 3;
-                    ShowTween1();
+                    ShowGoldTween();
                 }
             }
             else
