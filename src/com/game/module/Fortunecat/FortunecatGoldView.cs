@@ -71,9 +71,9 @@ namespace com.game.module.Fortunecat
         private UILabel TimeValue;
         //上一次更新倒计时的时间戳
         private float lastUpdateDownCountTime = -1;
-        private string str1;
-        private string str2;
-        private string str3;
+        private string hourPad;
+        private string minutePad;
+        private string secondPad;
         public GameObject _effectBackgroundGo;
         private byte type = 1;
         private uint m_CurPool;
@@ -208,7 +208,7 @@ namespace com.game.module.Fortunecat
                 int allTimes = m_CurGoldRoulette.freeTimes + m_CurGoldRoulette.firstTimes + m_CurGoldRoulette.times;
                 allTimes = allTimes >= 10 ? 10 : allTimes;
                 //按了招财之后把次数赋给方法体外面
-                int maxNum2 = allTimes;
+                int drawCount = allTimes;
                 if (allTimes <= 0)
                 {
                     ConfirmMgr.Instance.ShowCommonAlert("你的金币招财的次数已经用完，提升VIP可以增加次数哦", "OK_CANCEL", () =>
@@ -293,14 +293,14 @@ namespace com.game.module.Fortunecat
                         {
                             //把抽取开关关掉
                             isPlaying = true;
-                            OnDivine((byte)maxNum2);
+                            OnDivine((byte)drawCount);
                         }, "", null, "");
                     }
                     else
                     {
                         //把抽取开关关掉
                         isPlaying = true;
-                        OnDivine((byte)maxNum2);
+                        OnDivine((byte)drawCount);
                     }
                 }
             };
@@ -362,37 +362,37 @@ namespace com.game.module.Fortunecat
 
 #region 4个数据
             {
-                UILabel label6;
-                UISprite sprit;
+                UILabel rateLabel;
+                UISprite background;
                 // Only active children are added, so m_ratelist indices follow the active slots in
                 // order. UpdateTimeAndReward writes reward[i] into m_ratelist[i], so there must be
                 // at least as many active slots as rewards.
                 for (int i = 0; i < ratelistparent.transform.childCount; i++)
                 {
-                    label6 = ratelistparent.transform.GetChild(i).gameObject.FindInChild<UILabel>("desc");
+                    rateLabel = ratelistparent.transform.GetChild(i).gameObject.FindInChild<UILabel>("desc");
                     if (ratelistparent.transform.GetChild(i).gameObject.activeSelf)
                     {
 
-                        sprit = ratelistparent.transform.GetChild(i).gameObject.FindInChild<UISprite>("background");
-                        sprit.atlas = Singleton<AtlasManager>.Instance.GetAtlas("CommonIcon");
+                        background = ratelistparent.transform.GetChild(i).gameObject.FindInChild<UISprite>("background");
+                        background.atlas = Singleton<AtlasManager>.Instance.GetAtlas("CommonIcon");
                         // The background sprites go in pairs: slots 0–1, 2–3, 4–5 and 6–7 each
                         // share one sprite.
                         switch (i)
                         {
                             case 0: case 1:
-                                sprit.spriteName = "900105";
+                                background.spriteName = "900105";
                                 break;
                             case 2: case 3:
-                                sprit.spriteName = "900106";
+                                background.spriteName = "900106";
                                 break;
                             case 4: case 5:
-                                sprit.spriteName = "900107";
+                                background.spriteName = "900107";
                                 break;
                             case 6: case 7:
-                                sprit.spriteName = "900108";
+                                background.spriteName = "900108";
                                 break;
                         }
-                        m_ratelist.Add(label6);
+                        m_ratelist.Add(rateLabel);
                     }
                 }
             }
@@ -426,7 +426,7 @@ namespace com.game.module.Fortunecat
             {
                 CoroutineManager.StopCoroutine(effectTask);
             }
-            DesportEffect();
+            DestroyEffect();
             base.CloseView();
         }
 
@@ -502,7 +502,7 @@ namespace com.game.module.Fortunecat
                             {
                                 if (obj != null)
                                 {
-                                    _effectBackgroundGo = GameObject.Instantiate(obj) as GameObject;
+                                    _effectBackgroundGo = GameObject.Instantiate(obj);
                                     Bgasset();
                                 }
                             }, null, true, true, false, false, true);
@@ -512,7 +512,7 @@ namespace com.game.module.Fortunecat
                             {
                                 //开关状态设置
                                 Singleton<FortunecatMode>.Instance.IsPlayAnimation = !NGUITools.FindInChild<UIToggle>(m_bgpanel, "notTips/ckb_danxuan_gou").value;
-                                DestoryEffect();
+                                DestroyBackgroundEffect();
                                 m_bgpanel.SetActive(false);
                                 //金光闪闪的效果背景，抖动3秒之后就可以开启
                                 Singleton<FortunecatRewardView>.Instance.OpenView(Singleton<FortunecatMode>.Instance.m_LuckyGoldRoulette.reward);
@@ -527,18 +527,18 @@ namespace com.game.module.Fortunecat
                     else
                     {
                         //只有一条物品的时候默认执行动画
-                        int R = 0;
+                        int hitIndex = 0;
                         // The spin target is the slot whose multiplier equals the result. If none
-                        // matches, R stays 0 and the pointer lands on slot 0.
+                        // matches, hitIndex stays 0 and the pointer lands on slot 0.
                         for (int i = 0; i < Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].reward.Count; i++)
                         {
                             if (Singleton<FortunecatMode>.Instance.m_LuckyGoldRoulette.multi == Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].reward[i].val)
                             {
-                                R = i;
+                                hitIndex = i;
                                 break;
                             }
                         }
-                        TurnToIndex(R);
+                        TurnToIndex(hitIndex);
                     }
                 }
             }
@@ -559,19 +559,19 @@ namespace com.game.module.Fortunecat
                 var logInfo = Singleton<FortunecatMode>.Instance.m_LuckyGoldLoglist[0].logList[n - i];
                 // Rows are named by index and reused, so repeat refreshes do not add duplicate
                 // rows.
-                var cacheul = NGUITools.FindChild(table.gameObject, i.ToString());
-                if (cacheul == null)
+                var row = NGUITools.FindChild(table.gameObject, i.ToString());
+                if (row == null)
                 {
-                    cacheul = NGUITools.AddChild(table.gameObject, tabledescitem.gameObject);
-                    cacheul.gameObject.name = i.ToString();
+                    row = NGUITools.AddChild(table.gameObject, tabledescitem.gameObject);
+                    row.name = i.ToString();
                 }
                
                 string userName = "[4958c5]" + logInfo.roleName + "[-]";
                 string cost = "[f96900]" + logInfo.goodsId + "钻石[-]";
                 // Multipliers are stored scaled by 10000. For example, 15000 is shown as 1.5.
-                string U = "[f96900]" + (float)logInfo.multi / 10000 + "[-]";
+                string multiText = "[f96900]" + (float)logInfo.multi / 10000 + "[-]";
                 string get = "[f96900]" + logInfo.num + BaseDataMgr.instance.GetDataById<SysItemVo>(logInfo.goodsId).name + "[-]";
-                cacheul.GetComponent<UILabel>().text = ColorConst.Color9Text(string.Format("恭喜{0}获得{2}倍赐福，总计{3}", userName, cost, U, get));
+                row.GetComponent<UILabel>().text = ColorConst.Color9Text(string.Format("恭喜{0}获得{2}倍赐福，总计{3}", userName, cost, multiText, get));
             }
             table.Reposition();
            // The drag amount puts the list at its starting position after the reposition.
@@ -602,28 +602,27 @@ namespace com.game.module.Fortunecat
                 return string.Empty;
 
             DateTime Now = TimeUtil.GetTime(ServerTime.Instance.Timestamp);
-            uint uintDateTime = Singleton<FortunecatMode>.Instance.pLuckyVo.endTime;
-            DateTime dt = TimeUtil.GetTime(uintDateTime);
+            DateTime dt = TimeUtil.GetTime(Singleton<FortunecatMode>.Instance.pLuckyVo.endTime);
             TimeSpan inv = dt - Now;
             // Once the end time is reached, only the ended text is returned.
             if (ServerTime.Instance.Timestamp >= Singleton<FortunecatMode>.Instance.pLuckyVo.endTime) return "活动已结束";
 
-            str1 = null;
-            str2 = null;
-            str3 = null;
+            hourPad = null;
+            minutePad = null;
+            secondPad = null;
             if ((int)inv.TotalHours <= 9)
             {
-                str1 = "0";
+                hourPad = "0";
             }
             if (inv.Minutes <= 9)
             {
-                str2 = "0";
+                minutePad = "0";
             }
             if (inv.Seconds <= 9)
             {
-                str3 = "0";
+                secondPad = "0";
             }
-            return str1 + (int)inv.TotalHours + "时" + str2 + inv.Minutes + "分" + str3 + inv.Seconds + "秒";
+            return hourPad + (int)inv.TotalHours + "时" + minutePad + inv.Minutes + "分" + secondPad + inv.Seconds + "秒";
         }
 
         void TurnToIndex(int index)
@@ -682,7 +681,7 @@ namespace com.game.module.Fortunecat
             SoundMgr.Instance.PlaySpeakAudio("12004", 0, false, false);
             NGUITools.SetLayer(_effectBackgroundGo, LayerMask.NameToLayer("TopUI"));
         }
-        public void DestoryEffect()
+        public void DestroyBackgroundEffect()
         {
             if (_effectBackgroundGo != null)
             {
@@ -716,18 +715,18 @@ namespace com.game.module.Fortunecat
         /// <returns></returns>
         IEnumerator bonous_poolEffect(long lastValue, long addSumValue)
         {
-            uint nextUint = 30;
+            uint stepCount = 30;
             // Integer division drops the remainder. For an increase of 100, each step adds 3,
             // which only reaches 90, so the last step writes the real pool value instead.
-            long cur30Value = addSumValue / nextUint;            
+            long stepValue = addSumValue / stepCount;            
 
-            for (int i = 1; i <= nextUint; i += 1)
+            for (int i = 1; i <= stepCount; i += 1)
             {
-                lastValue += cur30Value;
+                lastValue += stepValue;
                // Yielding before each write spreads the count over 30 frames.
                yield return null;
                 texturedesc.text = lastValue.ToString();
-                if(i == nextUint)
+                if(i == stepCount)
                 {
                     // The final frame always shows the exact pool from the model, whatever the
                     // rounding of the steps.
@@ -836,7 +835,7 @@ namespace com.game.module.Fortunecat
                     lab_losttxt.text = string.Format("[4958c5]{0}[-][5E4641]获得上期愿望池奖励，合计[-][f96900]{1}[-][5E4641]金币[-]", m_CurGoldRoulette.lastWinner[0].roleName, m_CurGoldRoulette.lastWinner[0].num);
                 }
                 //剩余招财次数
-                TimeValue.text = (m_CurGoldRoulette.firstTimes+ m_CurGoldRoulette.freeTimes+ +m_CurGoldRoulette.times).ToString() +"/" +m_CurGoldRoulette.curMaxTimes;
+                TimeValue.text = (m_CurGoldRoulette.firstTimes+ m_CurGoldRoulette.freeTimes+ m_CurGoldRoulette.times).ToString() +"/" +m_CurGoldRoulette.curMaxTimes;
             }
         }
 
@@ -849,12 +848,12 @@ namespace com.game.module.Fortunecat
             {
                 // The previous effect is removed before the open check, so a load that finishes
                 // after the view has closed still clears the old effect but never adds a new one.
-                DesportEffect();
+                DestroyEffect();
                 if (!IsOpened)
                 {
                     return;
                 }
-                m_effectobj = GameObject.Instantiate(go) as GameObject;
+                m_effectobj = GameObject.Instantiate(go);
                 CommonEffectControler.DoGameObject(m_effectobj, url);                          
                 m_effectobj.transform.parent = m_effect.transform;               
                 m_effectobj.transform.localPosition = Vector3.zero;
@@ -867,7 +866,7 @@ namespace com.game.module.Fortunecat
         }
 
         // 销毁特效
-        void DesportEffect()
+        void DestroyEffect()
         {
             if (m_effectobj != null)
             {
