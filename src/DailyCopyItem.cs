@@ -126,7 +126,7 @@ public class DailyCopyItem : MonoBehaviour {
                 // while masked.
                 if (index != 0) {
                     // LevelGroup has eight names, so index must be at most 8 here.
-                    openLvl.text = "[5e4641]通关[-][ee0001]" + LevelGroup[index - 1] + "[-][5e4641]模式开启[-]"; ;
+                    openLvl.text = "[5e4641]通关[-][ee0001]" + LevelGroup[index - 1] + "[-][5e4641]模式开启[-]";
                 }
             }
 

@@ -28,7 +28,7 @@ namespace com.game.module.Mall
         {
             get
             {
-                return 0x12E;
+                return 302;
             }
         }
         public override bool isDestroy
@@ -103,7 +103,6 @@ namespace com.game.module.Mall
             // the view keeps the existing model.
             if (RoleModel == null || RoleModel.GoBase == null)
             {
-                RoleModel = new RoleDisplay();
                 // The weapon id depends on job: 1 gives 2016, 2 gives 2017, any other job gives
                 // 2018. This replaces the field's starting value of 10031.
                 switch (MeVo.instance.job)
@@ -159,14 +158,14 @@ namespace com.game.module.Mall
                 // object is hidden.
                 for (int i = 0; i < RoleModel.GoCloth.transform.childCount; i++)
                 {
-                    Transform transform = RoleModel.GoCloth.transform.GetChild(i);
-                    if (transform.gameObject.name == "Bip001")
+                    Transform child = RoleModel.GoCloth.transform.GetChild(i);
+                    if (child.gameObject.name == "Bip001")
                     {
-                        transform.gameObject.SetActive(true);
+                        child.gameObject.SetActive(true);
                     }
                     else
                     {
-                        transform.gameObject.SetActive(false);
+                        child.gameObject.SetActive(false);
                     }
                 }
                 if (RoleModel != null && RoleModel.GoBase != null)
