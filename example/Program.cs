@@ -53,7 +53,7 @@ public static class Program
         GameObject prefab = null;
         AssetManager.Instance.LoadAsset<GameObject>("UI/DungeonEnter/DailyCopyItem.assetbundle", go => prefab = go, null, true, true, false, false, true);
         Run(0.1f);
-        DailyCopyItem item = (GameObject.Instantiate(prefab) as GameObject).GetComponent<DailyCopyItem>();
+        DailyCopyItem item = GameObject.Instantiate(prefab).GetComponent<DailyCopyItem>();
         item.Init();
         SysDailyActivityDungeonVo vo = BaseDataMgr.instance.GetDataById<SysDailyActivityDungeonVo>(137);
         item.SetInfo(vo.need_lvl.Count(lvl => lvl <= MeVo.instance.Level) - 1, vo, true);

@@ -19,7 +19,7 @@ public class DailyCopyItemTests
         GameObject prefab = null;
         AssetManager.Instance.LoadAsset<GameObject>("UI/DungeonEnter/DailyCopyItem.assetbundle", go => prefab = go, null, true, true, false, false, true);
         GameHarness.Frames(1);
-        DailyCopyItem item = (GameObject.Instantiate(prefab) as GameObject).GetComponent<DailyCopyItem>();
+        DailyCopyItem item = GameObject.Instantiate(prefab).GetComponent<DailyCopyItem>();
         item.Init();
         item.SetInfo(index, BaseDataMgr.instance.GetDataById<SysDailyActivityDungeonVo>(137), isPassLast, info);
         return item;

@@ -42,7 +42,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var c = new Coroutine { e = routine, f = Time.frameCount };
+            var c = new Coroutine { routine = routine, startFrame = Time.frameCount };
             kCo.Add(c);
             if (!routine.MoveNext())
                 kCo.Remove(c);
@@ -55,15 +55,15 @@ namespace UnityEngine
         internal void KStep()
         {
             foreach (var c in kCo.ToArray())
-                if (Engine.Live(this) && kCo.Contains(c) && c.f < Time.frameCount && !c.e.MoveNext())
+                if (Engine.Live(this) && kCo.Contains(c) && c.startFrame < Time.frameCount && !c.routine.MoveNext())
                     kCo.Remove(c);
         }
     }
 
     public class Coroutine
     {
-        internal IEnumerator e;
-        internal int f;
+        internal IEnumerator routine;
+        internal int startFrame;
     }
 
     public class Collider : Component

@@ -46,7 +46,7 @@ namespace Com.Game.Module.Role
                 }
                 if (prefab != null)
                 {
-                    GameObject go = GameObject.Instantiate(prefab) as GameObject;
+                    GameObject go = GameObject.Instantiate(prefab);
                     go.transform.parent = GoBase.transform;
                     set(go);
                 }

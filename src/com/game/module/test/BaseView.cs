@@ -91,7 +91,7 @@ namespace com.game.module.test
             {
                 return;
             }
-            gameObject = Object.Instantiate(prefab) as GameObject;
+            gameObject = Object.Instantiate(prefab);
             gameObject.transform.parent = ViewManager.GetLayer(layerType).transform;
             Init();
             Show();
