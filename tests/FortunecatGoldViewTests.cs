@@ -19,7 +19,7 @@ public class FortunecatGoldViewTests
         get { return Singleton<FortunecatGoldView>.Instance; }
     }
 
-    static PGoldRoulette R
+    static PGoldRoulette Roulette
     {
         get { return GameHarness.Server.Roulette; }
     }
@@ -82,19 +82,19 @@ public class FortunecatGoldViewTests
     {
         Open(1, 2, 0);
         Tap("choujiang/btn_one");
-        Assert.Equal(0, R.freeTimes);
+        Assert.Equal(0, Roulette.freeTimes);
         Assert.Null(ConfirmText);
         GameHarness.Seconds(5);
         Tap("choujiang/btn_one");
         Assert.Equal("亲，本次抽奖需要消耗20绑钻，是否抽奖？", ConfirmText);
-        Assert.Equal(2, R.firstTimes);
+        Assert.Equal(2, Roulette.firstTimes);
         GameHarness.Tap(Singleton<ConfirmView>.Instance.FindInChild<UIToggle>("ckb_notask"));
         ConfirmTap("btn_ok");
-        Assert.Equal(1, R.firstTimes);
+        Assert.Equal(1, Roulette.firstTimes);
         GameHarness.Seconds(5);
         Tap("choujiang/btn_one");
         Assert.Null(ConfirmText);
-        Assert.Equal(0, R.firstTimes);
+        Assert.Equal(0, Roulette.firstTimes);
     }
 
     [Theory]
@@ -125,11 +125,11 @@ public class FortunecatGoldViewTests
         if (confirm != null)
         {
             Assert.Contains(confirm, ConfirmText);
-            Assert.Equal(free, R.freeTimes);
+            Assert.Equal(free, Roulette.freeTimes);
             ConfirmTap("btn_ok");
         }
         Assert.Null(ConfirmText);
-        Assert.Equal(new[] { freeLeft, firstLeft, timesLeft }, new[] { R.freeTimes, R.firstTimes, R.times });
+        Assert.Equal(new[] { freeLeft, firstLeft, timesLeft }, new[] { Roulette.freeTimes, Roulette.firstTimes, Roulette.times });
     }
 
     [Fact]
@@ -138,7 +138,7 @@ public class FortunecatGoldViewTests
         Open(1, 1, 0);
         Tap("choujiang/btn_one");
         PGoldRouletteResult res = Singleton<FortunecatMode>.Instance.m_LuckyGoldRoulette;
-        int slot = R.reward.FindIndex(r => r.val == res.multi);
+        int slot = Roulette.reward.FindIndex(r => r.val == res.multi);
         Assert.Equal("", Text("record/ScrollView/Table/0"));
         GameHarness.Seconds(5.5f);
         Assert.Equal(-(3240 + 45 * slot) - 2.5f, View.FindInChild<UISprite>("choujiang/bg/bgTexture/arrow").transform.localEulerAngles.z);
@@ -193,6 +193,6 @@ public class FortunecatGoldViewTests
         GameHarness.Frames(40);
         Assert.Equal(0, effect.childCount);
         Assert.Equal(pool, Text("bg/Label"));
-        Assert.NotEqual(R.pool.ToString(), pool);
+        Assert.NotEqual(Roulette.pool.ToString(), pool);
     }
 }
