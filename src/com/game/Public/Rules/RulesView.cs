@@ -8,7 +8,10 @@ namespace com.game.Public.Rules
     /// </summary>
     public class RulesView : BaseView<RulesView>
     {
-        public static RulesView instance = new RulesView();
+        public static RulesView instance
+        {
+            get { return Singleton<RulesView>.Instance; }
+        }
         private int panelId;
 
         public override ViewLayer layerType
